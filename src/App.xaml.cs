@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace DOCTOPDF
+{
+    public partial class App : Application
+    {
+    }
+}
