@@ -212,7 +212,7 @@ namespace DOCTOPDF
                             if (sfd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                             {
                                  fun();
-                                Int16 result = services.convert(strInputFile, strOutputPDFFilePath);
+                                Int16 result = services.convert(strInputFile, sfd.FileName);
                                 if (result == 0)
                                 {
                                     pdfFileName.Text = sfd.FileName;
@@ -377,6 +377,8 @@ namespace DOCTOPDF
 
         private void btnConvert_Copy_Click(object sender, RoutedEventArgs e)
         {
+            notify n = new notify(pdfFileName.Text.Trim());
+            n.Show();
         }
         
         private void Expander_MouseEnter(object sender, MouseEventArgs e)
