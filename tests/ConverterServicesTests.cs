@@ -26,12 +26,7 @@ namespace DOCTOPDF.Tests
             Int16 result = new ConverterServices().convert(input, output);
 
             Assert.Equal(0, result);
-            byte[] head = new byte[4];
-            using (FileStream pdf = File.OpenRead(output))
-            {
-                pdf.Read(head, 0, 4);
-            }
-            Assert.Equal("%PDF", Encoding.ASCII.GetString(head));
+            Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(output), 0, 4));
         }
 
         [Fact]
