@@ -257,6 +257,7 @@ namespace DOCTOPDF
                                        false, Missing.Value);
                                             break;
                                         case ".docx":
+                                        sfd.FileName = System.IO.Path.ChangeExtension(sfd.FileName, ".pdf");
                                         wordDocument.ExportAsFixedFormat(sfd.FileName,
                                        Microsoft.Office.Interop.Word.WdExportFormat.wdExportFormatPDF, false,
                                        Microsoft.Office.Interop.Word.WdExportOptimizeFor.wdExportOptimizeForPrint, Microsoft.Office.Interop.Word.WdExportRange.wdExportAllDocument, 1, 1,
@@ -298,9 +299,9 @@ namespace DOCTOPDF
                 xDoc.Save(fileact);
             }
 
-            catch
+            catch (Exception ex)
             {
-                WPFMessageBox.MessageBox.ShowWarning("Check your system exits Microsoft office or Not", "", false, MessageBoxOptions.None);
+                WPFMessageBox.MessageBox.ShowWarning("Check your system exits Microsoft office or Not" + Environment.NewLine + ex.Message, "", false, MessageBoxOptions.None);
 
             }
 
