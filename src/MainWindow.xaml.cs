@@ -29,7 +29,7 @@ namespace DOCTOPDF
         System.Windows.Forms.SaveFileDialog sfd = new System.Windows.Forms.SaveFileDialog();
 
         string fileact = AppDomain.CurrentDomain.BaseDirectory + @"Sys_auth/Authentication/sys_auth_wd.xml";
-        string S1;
+        string sourceFileName;
         DataSet ds_read;
         int uses;
         public MainWindow()
@@ -107,7 +107,7 @@ namespace DOCTOPDF
         }
 
 
-        public void btnBrowse_Click(object sender, RoutedEventArgs ee)
+        public void btnBrowse_Click(object sender, RoutedEventArgs e)
         {
             Microsoft.Win32.OpenFileDialog ofd = new Microsoft.Win32.OpenFileDialog();
             pdfFileName.Text = "Click convert and save the file and you are done.";
@@ -137,15 +137,15 @@ namespace DOCTOPDF
 
             if (result == true)
             {
-                string sourc = ofd.FileName;
-                string[] SS = sourc.Split('\\');
-                int len = SS.Length;
-                S1 = SS[len - 1];
-                 FileNameTextBox.Text = sourc;
+                string sourcePath = ofd.FileName;
+                string[] sourcePathParts = sourcePath.Split('\\');
+                int len = sourcePathParts.Length;
+                sourceFileName = sourcePathParts[len - 1];
+                 FileNameTextBox.Text = sourcePath;
             }
          
         }
-        public void btnConvert_Click(object sender, RoutedEventArgs rr)
+        public void btnConvert_Click(object sender, RoutedEventArgs e)
         {
             ds_read = new DataSet();
             ds_read.ReadXml(fileact);
@@ -190,24 +190,23 @@ namespace DOCTOPDF
                         {
                             System.Windows.Forms.SaveFileDialog sfd = new System.Windows.Forms.SaveFileDialog();
                             sfd.Filter = "PDF Documents|*.pdf";
-                            string[] SS1 = S1.Split('.');
+                            string[] sourceFileNameParts = sourceFileName.Split('.');
 
-                            sfd.FileName = SS1[0];
+                            sfd.FileName = sourceFileNameParts[0];
                             string strInputFile = FileNameTextBox.Text;
-                            string[] FX = strInputFile.Split('\\');
+                            string[] inputPathParts = strInputFile.Split('\\');
 
-                            int len1 = FX.Length;
+                            int len1 = inputPathParts.Length;
                             string fpath = "";
                             for (int i = 0; i < len1; i++)
                             {
                                 if (i < len1 - 1)
-                                    fpath = fpath + FX[i] + "\\";
+                                    fpath = fpath + inputPathParts[i] + "\\";
                             }
 
 
 
-                            string fpath2 = fpath;
-                            string strOutputPDFFilePath = Util.getTargetFileName(fpath2, strInputFile, ContentType.PDF);
+                            string strOutputPDFFilePath = Util.getTargetFileName(fpath, strInputFile, ContentType.PDF);
                             ConverterServices services = new ConverterServices();
                             if (sfd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                             {
@@ -236,17 +235,17 @@ namespace DOCTOPDF
                             System.Windows.Forms.SaveFileDialog sfd = new System.Windows.Forms.SaveFileDialog();
                             sfd.Filter = "PDF Documents|*.pdf";
 
-                           string[] SS1 = S1.Split('.');
+                           string[] sourceFileNameParts = sourceFileName.Split('.');
 
-                            sfd.FileName = SS1[0];
+                            sfd.FileName = sourceFileNameParts[0];
                             try
                             {
                                 if (sfd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                                 {
                                     
                                     fun();
-                                    string ex = System.IO.Path.GetExtension(sfd.FileName);
-                                    switch (ex)
+                                    string extension = System.IO.Path.GetExtension(sfd.FileName);
+                                    switch (extension)
                                     {
                                         case ".pdf":
                                         wordDocument.ExportAsFixedFormat(sfd.FileName,
