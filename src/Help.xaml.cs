@@ -28,8 +28,8 @@ namespace DOCTOPDF
 
         private void Label_MouseLeftButtonDown2(object sender, MouseButtonEventArgs e)
         {
-            Register aa = new Register();
-            aa.Show();
+            Register register = new Register();
+            register.Show();
             this.Close();
         }
 

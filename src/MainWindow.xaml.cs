@@ -39,7 +39,7 @@ namespace DOCTOPDF
             
             string result = GetAntiVirusInfoString("AntiVirusProduct");
 
-            string[] Result = result.Split(':');
+            string[] resultParts = result.Split(':');
             
             if (result == string.Empty)  
             {  
@@ -64,7 +64,7 @@ namespace DOCTOPDF
                 Anti.Foreground = new SolidColorBrush(Colors.White);
                 
                 
-                Anti.Text = "Antivirus Installed:  " + Result[1];
+                Anti.Text = "Antivirus Installed:  " + resultParts[1];
             } 
 
         }
@@ -422,7 +422,7 @@ namespace DOCTOPDF
             {
                 foreach (PropertyData propertyData in managementObject.Properties)
                 {
-                    nameValueCollection.Add(propertyData.Name.ToString(), propertyData.Value.ToString());
+                    nameValueCollection.Add(propertyData.Name, propertyData.Value.ToString());
                     return nameValueCollection;
                 }
             }
@@ -431,8 +431,8 @@ namespace DOCTOPDF
 
         private void Label_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            Help aa = new Help();
-            aa.Show();
+            Help help = new Help();
+            help.Show();
         }
 
 
