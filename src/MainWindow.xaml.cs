@@ -210,7 +210,7 @@ namespace DOCTOPDF
                             ConverterServices services = new ConverterServices();
                             if (sfd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                             {
-                                 fun();
+                                 StartProgress();
                                 Int16 result = services.convert(strInputFile, sfd.FileName);
                                 if (result == 0)
                                 {
@@ -243,7 +243,7 @@ namespace DOCTOPDF
                                 if (sfd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                                 {
                                     
-                                    fun();
+                                    StartProgress();
                                     string extension = System.IO.Path.GetExtension(sfd.FileName);
                                     switch (extension)
                                     {
@@ -332,7 +332,7 @@ namespace DOCTOPDF
             double a = Math.Pow(i, i);
         }
 
-        protected void fun()
+        protected void StartProgress()
         {
             Thread loadingThread = new Thread(WorkMethod);
             loadingThread.Start();
