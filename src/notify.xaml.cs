@@ -10,16 +10,16 @@ namespace DOCTOPDF
     /// </summary>
     public partial class notify : Window
     {
-        public notify(string SS)
+        public notify(string fileName)
         {
             InitializeComponent();
 
-            SS1=SS;
+            pdfFileName=fileName;
         }
-        string SS1;
+        string pdfFileName;
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start(SS1);
+            System.Diagnostics.Process.Start(pdfFileName);
             this.Close();
         }
 
